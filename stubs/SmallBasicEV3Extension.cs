@@ -36,8 +36,9 @@ namespace SmallBasicEV3Extension {
 		// Turns the fastest named motor by degrees and the others in proportion to their own speeds, then stops them.
 		internal static void Move(Primitive ports, Primitive degrees, params Primitive[] speed) {
 			Run(ports, speed);
-			decimal fastest = Ports(ports).Max(port => Math.Abs(speeds[port]));
-			foreach (int port in Ports(ports)) {
+			int[] named = Ports(ports);
+			decimal fastest = named.Max(port => Math.Abs(speeds[port]));
+			foreach (int port in named) {
 				Turn(port, degrees.Number * speeds[port] / fastest);
 			}
 			Run(ports, 0d);

@@ -11,7 +11,7 @@ public class MissionTests {
 	private static readonly string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../.."));
 	private static readonly Dictionary<string, (int exit, string[] log)> runs = new Dictionary<string, (int, string[])>();
 
-	// The exit code and the brick's log lines, each without its odometer.
+	// The exit code and the brick's log lines, each led by its odometer; run once per course.
 	private static (int exit, string[] log) Mission(string course) {
 		lock (runs) {
 			if (!runs.ContainsKey(course)) {
