@@ -7,7 +7,7 @@ internal sealed class _SmallBasicProgram {
 	private static Microsoft.SmallBasic.Library.Primitive i;
 	private static Microsoft.SmallBasic.Library.Primitive sun;
 	private static Microsoft.SmallBasic.Library.Primitive num;
-	private static Microsoft.SmallBasic.Library.Primitive a;
+	private static Microsoft.SmallBasic.Library.Primitive marker;
 	private static Microsoft.SmallBasic.Library.Primitive gray;
 	private static Microsoft.SmallBasic.Library.Primitive col;
 	private static Microsoft.SmallBasic.Library.Primitive s1;
@@ -24,7 +24,7 @@ internal sealed class _SmallBasicProgram {
 		i = (Microsoft.SmallBasic.Library.Primitive)0d;
 		sun = (Microsoft.SmallBasic.Library.Primitive)1d;
 		num = (Microsoft.SmallBasic.Library.Primitive)0d;
-		a = (Microsoft.SmallBasic.Library.Primitive)0d;
+		marker = (Microsoft.SmallBasic.Library.Primitive)0d;
 		gray = (Microsoft.SmallBasic.Library.Primitive)0d;
 		col = (Microsoft.SmallBasic.Library.Primitive)0d;
 		SmallBasicEV3Extension.Sensor.SetMode((Microsoft.SmallBasic.Library.Primitive)4d, (Microsoft.SmallBasic.Library.Primitive)2d);
@@ -60,7 +60,7 @@ internal sealed class _SmallBasicProgram {
 			gotoline();
 			left();
 			while (true) {
-				if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((a < (Microsoft.SmallBasic.Library.Primitive)1d))) {
+				if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((marker < (Microsoft.SmallBasic.Library.Primitive)1d))) {
 					break;
 				}
 				sen1();
@@ -69,7 +69,7 @@ internal sealed class _SmallBasicProgram {
 				SmallBasicEV3Extension.Motor.StartPower((Microsoft.SmallBasic.Library.Primitive)"C", gray - u * k);
 				SmallBasicEV3Extension.Motor.StartPower((Microsoft.SmallBasic.Library.Primitive)"B", gray + u * k);
 				if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((SmallBasicEV3Extension.Sensor.ReadPercent((Microsoft.SmallBasic.Library.Primitive)2d) > (Microsoft.SmallBasic.Library.Primitive)25d), (SmallBasicEV3Extension.Sensor.ReadPercent((Microsoft.SmallBasic.Library.Primitive)2d) < (Microsoft.SmallBasic.Library.Primitive)32d)))) {
-					a = (Microsoft.SmallBasic.Library.Primitive)1d;
+					marker = (Microsoft.SmallBasic.Library.Primitive)1d;
 				}
 			}
 			SmallBasicEV3Extension.Motor.Stop((Microsoft.SmallBasic.Library.Primitive)"BC", (Microsoft.SmallBasic.Library.Primitive)"true");
@@ -79,7 +79,7 @@ internal sealed class _SmallBasicProgram {
 			gotoline();
 			right();
 			while (true) {
-				if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((a < (Microsoft.SmallBasic.Library.Primitive)1d))) {
+				if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((marker < (Microsoft.SmallBasic.Library.Primitive)1d))) {
 					break;
 				}
 				sen1();
@@ -88,7 +88,7 @@ internal sealed class _SmallBasicProgram {
 				SmallBasicEV3Extension.Motor.StartPower((Microsoft.SmallBasic.Library.Primitive)"C", gray - u * k);
 				SmallBasicEV3Extension.Motor.StartPower((Microsoft.SmallBasic.Library.Primitive)"B", gray + u * k);
 				if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallBasic.Library.Primitive.op_And((SmallBasicEV3Extension.Sensor.ReadPercent((Microsoft.SmallBasic.Library.Primitive)3d) > (Microsoft.SmallBasic.Library.Primitive)25d), (SmallBasicEV3Extension.Sensor.ReadPercent((Microsoft.SmallBasic.Library.Primitive)3d) < (Microsoft.SmallBasic.Library.Primitive)32d)))) {
-					a = (Microsoft.SmallBasic.Library.Primitive)1d;
+					marker = (Microsoft.SmallBasic.Library.Primitive)1d;
 				}
 			}
 			SmallBasicEV3Extension.Motor.Stop((Microsoft.SmallBasic.Library.Primitive)"BC", (Microsoft.SmallBasic.Library.Primitive)"true");
