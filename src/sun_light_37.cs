@@ -12,7 +12,7 @@ internal sealed class _SmallBasicProgram {
 	private static Microsoft.SmallBasic.Library.Primitive col;
 	private static Microsoft.SmallBasic.Library.Primitive s1;
 	private static Microsoft.SmallBasic.Library.Primitive s2;
-	private static Microsoft.SmallBasic.Library.Primitive go;
+	private static Microsoft.SmallBasic.Library.Primitive found;
 	private static Microsoft.SmallBasic.Library.Primitive u;
 	internal static void _Main() {
 		Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.BeginProgram();
@@ -203,15 +203,15 @@ internal sealed class _SmallBasicProgram {
 	}
 	internal static void tocolor() {
 		while (true) {
-			if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(go != (Microsoft.SmallBasic.Library.Primitive)1d)) {
+			if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(found != (Microsoft.SmallBasic.Library.Primitive)1d)) {
 				break;
 			}
 			SmallBasicEV3Extension.Motor.StartPower((Microsoft.SmallBasic.Library.Primitive)"BC", (Microsoft.SmallBasic.Library.Primitive)15d);
 			if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(SmallBasicEV3Extension.Sensor.ReadRawValue((Microsoft.SmallBasic.Library.Primitive)4d, (Microsoft.SmallBasic.Library.Primitive)0d) == (Microsoft.SmallBasic.Library.Primitive)4d)) {
-				go = (Microsoft.SmallBasic.Library.Primitive)1d;
+				found = (Microsoft.SmallBasic.Library.Primitive)1d;
 			}
 			else if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(SmallBasicEV3Extension.Sensor.ReadRawValue((Microsoft.SmallBasic.Library.Primitive)4d, (Microsoft.SmallBasic.Library.Primitive)0d) == (Microsoft.SmallBasic.Library.Primitive)5d)) {
-				go = (Microsoft.SmallBasic.Library.Primitive)1d;
+				found = (Microsoft.SmallBasic.Library.Primitive)1d;
 			}
 		}
 		SmallBasicEV3Extension.Motor.Stop((Microsoft.SmallBasic.Library.Primitive)"BC", (Microsoft.SmallBasic.Library.Primitive)"true");
