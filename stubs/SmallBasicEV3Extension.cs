@@ -44,7 +44,7 @@ namespace SmallBasicEV3Extension {
 			Run(ports, 0d);
 		}
 		internal static void Poll() {
-			for (int port = 0; port < 4; port++) {
+			for (int port = 0; port < speeds.Length; port++) {
 				Turn(port, speeds[port] / 10);
 			}
 		}
